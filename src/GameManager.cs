@@ -83,10 +83,9 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         
-        // PlayerPrefs.GetFloat returns 0 when "sound" was never saved, so both sources start
-        // silent until the options store a value.
-        bg.volume = PlayerPrefs.GetFloat("sound"); // Preventing the background sound if user select sound off in options
-        modelSound.volume = PlayerPrefs.GetFloat("sound"); // Preventing the model sound if user select sound off in options
+        // Full volume until the options store a "sound" value.
+        bg.volume = PlayerPrefs.GetFloat("sound", 1f); // Preventing the background sound if user select sound off in options
+        modelSound.volume = PlayerPrefs.GetFloat("sound", 1f); // Preventing the model sound if user select sound off in options
 
 
 
@@ -310,8 +309,8 @@ public class GameManager : MonoBehaviour
 
         AdManager.instence.ShowInterstitial(); // Showing Ads
 
-        // Stores the number of the level just finished.
-        PlayerPrefs.SetInt("UnlockLevel", PlayerPrefs.GetInt("level")); //Unlocking the level in level selection
+        // Keeps the highest level finished, so a replay locks nothing.
+        PlayerPrefs.SetInt("UnlockLevel", Mathf.Max(PlayerPrefs.GetInt("UnlockLevel"), PlayerPrefs.GetInt("level"))); //Unlocking the level in level selection
 
         modelSound.Stop();
 

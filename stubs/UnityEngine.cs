@@ -126,6 +126,11 @@ namespace UnityEngine
         public static float time;
     }
 
+    public static class Mathf
+    {
+        public static int Max(int a, int b) => Math.Max(a, b);
+    }
+
     // Kept in memory
     public static class PlayerPrefs
     {
@@ -135,9 +140,11 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => values[key] = value;
 
-        public static float GetFloat(string key) => values.GetValueOrDefault(key) is float value ? value : 0;
+        public static float GetFloat(string key, float defaultValue) => values.GetValueOrDefault(key) is float value ? value : defaultValue;
 
         public static void SetFloat(string key, float value) => values[key] = value;
+
+        public static void DeleteKey(string key) => values.Remove(key);
     }
 
     public static class Application

@@ -42,6 +42,10 @@ public class GameManagerTests
         }
         Assert.Equal(0.5f, Get("Camera").GetComponent<AudioSource>().volume);
         Assert.Equal(0.5f, Get("Player").GetComponent<AudioSource>().volume);
+        PlayerPrefs.DeleteKey("sound");
+        LevelScene.Load();
+        Assert.Equal(1, Get("Camera").GetComponent<AudioSource>().volume);
+        Assert.Equal(1, Get("Player").GetComponent<AudioSource>().volume);
     }
 
     [Fact]
@@ -88,6 +92,7 @@ public class GameManagerTests
     [Fact]
     public void DanceLeadsToLevelSuccessAfterSevenAndAHalfSecondsOfPlay()
     {
+        PlayerPrefs.SetInt("UnlockLevel", 3);
         Play(2);
         Manager.Ok();
         Manager.Dance();
@@ -103,7 +108,7 @@ public class GameManagerTests
         Manager.Resume();
         LevelScene.Wait(1);
         Assert.True(Shows("SuccessPanel"));
-        Assert.Equal(2, PlayerPrefs.GetInt("UnlockLevel"));
+        Assert.Equal(3, PlayerPrefs.GetInt("UnlockLevel"));
         Assert.False(player.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0, Time.timeScale);
     }
@@ -160,6 +165,7 @@ public class GameManagerTests
         Manager.Dance();
         LevelScene.Wait(8);
         Console.SetOut(console);
+        Assert.Equal(9, PlayerPrefs.GetInt("UnlockLevel"));
         Assert.Equal("[ad] Chartboost interstitial\n[ad] Unity ad\n[ad] AdMob interstitial\n", printed.ToString());
     }
 }
